@@ -1,0 +1,49 @@
+using System;
+using System.Web.Script.Serialization;
+
+namespace fullpcpos
+{
+    class Pasargad
+    {
+        public  string Sale(string ip, int port, long amount)
+        {
+            PcPosClassLibrary.PCPOS pc;
+            ResponseModel data = new ResponseModel();
+            try
+            {
+                pc = new PcPosClassLibrary.PCPOS(port, ip);
+                PcPosClassLibrary.RecievedData recData = new PcPosClassLibrary.RecievedData();
+                // The amount is passed as a long, not as a string.
+                recData = pc.SyncSale(amount);
+                if (recData != null)
+                {
+                        // Any non-null reply is marked as success; ErrorCode and ErrorMessage are
+                        // copied through unchanged.
+                        data.Success = true;
+                        data.RefrenceNumber = recData.ReferenceNumber;
+                        data.TrackNumber = recData.Stan;
+                        data.CardNumber = recData.CardNumber;
+                        data.Code = recData.ErrorCode;
+                        data.Message = recData.ErrorMessage;
+                        data.TerminalId = recData.TerminalCode;
+                        data.MerchantId = recData.MerchantCode;
+                        data.DateTime = recData.Date;
+                        data.PaymentAmount = recData.Amount;
+                }
+            }
+            catch (Exception e)
+            {
+                data.Success = false;
+                data.Message = "خطا در اتصال به کارتخوان";
+                // The caller gets the exception instead of a JSON record.
+                throw;
+            }
+
+            var json = new JavaScriptSerializer().Serialize(data);
+
+            // Reached only when nothing above threw.
+            pc.Close();
+            return json;
+        }
+    }
+}
