@@ -17,9 +17,10 @@ namespace fullpcpos
                 recData = pc.SyncSale(amount);
                 if (recData != null)
                 {
-                        // Any non-null reply is marked as success; ErrorCode and ErrorMessage are
-                        // copied through unchanged.
-                        data.Success = true;
+                        // Only ErrorCode 0 sets Success; ErrorCode and ErrorMessage are copied
+                        // through unchanged.
+                        if (recData.ErrorCode == 0)
+                            data.Success = true;
                         data.RefrenceNumber = recData.ReferenceNumber;
                         data.TrackNumber = recData.Stan;
                         data.CardNumber = recData.CardNumber;

@@ -1,0 +1,12 @@
+namespace PosBankLib.BLL.CommonType
+{
+    public enum BankType
+    {
+        Saman
+    }
+
+    public enum MediaType
+    {
+        Network
+    }
+}
