@@ -27,19 +27,19 @@ namespace PosTerminal
             listener.Start();
         }
 
-        public static void Main(string[] args)
+        public static int Main(string[] args)
         {
             int port;
             long balance = 1000000;
             if (args.Length < 1 || !int.TryParse(args[0], out port) || args.Length > 1 && !long.TryParse(args[1], out balance))
             {
                 Console.Error.WriteLine("usage: PosTerminal <port> [balance]");
-                Environment.Exit(1);
-                return;
+                return 2;
             }
             var terminal = new Terminal(port, balance);
             Console.WriteLine("listening on 127.0.0.1:" + port + ", balance " + balance);
             terminal.Run();
+            return 0;
         }
 
         public void Run()
