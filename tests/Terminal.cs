@@ -13,15 +13,17 @@ namespace fullpcpos.Tests
     static class Terminal
     {
         public const int Port = SSP1126.PcPos.BaseClasses.PcPosFactory.Port;
-        public const long Declined = 1000000000;
+        public const long Balance = 100000000;
+        public const long Declined = 10 * Balance;
         public static readonly StringWriter Received = new StringWriter();
 
         static Terminal()
         {
-            var terminal = new PosTerminal.Terminal(Port, 100000000) { Log = Received };
+            var terminal = new PosTerminal.Terminal(Port, Balance) { Log = Received };
             new Thread(terminal.Run) { IsBackground = true }.Start();
         }
 
+        /// <summary>A field, not a constant, so that reading it starts the terminal.</summary>
         public static readonly string Address = "127.0.0.1";
 
         /// <summary>The last request line that the terminal received.</summary>
