@@ -43,14 +43,20 @@ namespace fullpcpos.Tests
         }
 
         [Fact]
-        public void SamanApprovedSendsTheEscapedReceiptText()
+        public void SamanApprovedSendsTheEscapedReceiptTextAndPaysAgain()
         {
-            string error;
+            string error = null;
 
-            Assert.True(PaySaman(2500, "<A&B>", out error));
-            Assert.Matches(SuccessText, error);
-            Assert.StartsWith("2500\t", Terminal.LastRequest);
-            Assert.Contains("<value>&lt;A&amp;B&gt;</value>", Terminal.LastRequest);
+            using (var saman = new SamanLan())
+            {
+                Assert.True(saman.PayPrice(2500, 0, "<A&B>", Terminal.Address, null, ref error));
+                Assert.Matches(SuccessText, error);
+                Assert.StartsWith("2500\t", Terminal.LastRequest);
+                Assert.Contains("<value>&lt;A&amp;B&gt;</value>", Terminal.LastRequest);
+
+                Assert.True(saman.PayPrice(2600, 0, null, Terminal.Address, null, ref error));
+                Assert.StartsWith("2600\t", Terminal.LastRequest);
+            }
         }
 
         [Fact]

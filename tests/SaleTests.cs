@@ -55,18 +55,19 @@ namespace fullpcpos.Tests
         }
 
         [Theory]
-        [InlineData("AsanPardakht", "تراکنش ناموفق، کد 51")]
-        [InlineData("BehPardakht", "تراکنش ناموفق، کد 51")]
-        [InlineData("Parsian", "موجودی کافی نیست")]
-        [InlineData("Pasargad", "تراکنش ناموفق، کد 51")]
-        [InlineData("Sadad", "Answered\n4")]
-        [InlineData("SamanKish", "خطا در پرداخت کارتخوان")]
-        public void DeclinedSaleIsNoSuccess(string bank, string message)
+        [InlineData("AsanPardakht", "تراکنش ناموفق، کد 51", 51)]
+        [InlineData("BehPardakht", "تراکنش ناموفق، کد 51", 51)]
+        [InlineData("Parsian", "موجودی کافی نیست", 51)]
+        [InlineData("Pasargad", "تراکنش ناموفق، کد 51", 51)]
+        [InlineData("Sadad", "Answered\n4", 0)]
+        [InlineData("SamanKish", "خطا در پرداخت کارتخوان", 0)]
+        public void DeclinedSaleIsNoSuccess(string bank, string message, int code)
         {
             var data = Sale(bank, Terminal.Declined);
 
             Assert.Equal(false, data["Success"]);
             Assert.Equal(message.Replace("\n", Environment.NewLine), data["Message"]);
+            Assert.Equal(code, data["Code"]);
         }
 
         [Fact]

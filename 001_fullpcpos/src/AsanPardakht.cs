@@ -9,7 +9,7 @@ namespace fullpcpos
        
         public  string Sale(string ip, int port, long amount)
         {
-            PosInterface.PCPos pc;
+            PosInterface.PCPos pc = null;
             ResponseModel data = new ResponseModel();
             try
             {
@@ -40,6 +40,7 @@ namespace fullpcpos
             {
                 data.Success = false;
                 data.Message = "خطا در اتصال به کارتخوان";
+                pc?.Stop();
                 // On failure the caller gets the exception, not a JSON record.
                 throw;
             }

@@ -19,6 +19,8 @@ namespace fullpcpos
         public static string ErrorMsg { get; set; }
 
         public static string SuccessMsg { get; set; }
+
+        private string responseCode;
         #endregion
 
         /// <summary>
@@ -44,6 +46,7 @@ namespace fullpcpos
                 ErrorMsg = ResponseMessage;
             }
 
+            responseCode = ResponseCode;
             IsSuccess = ResponseCode == "00";
 
             IsError = !IsSuccess;
@@ -99,10 +102,16 @@ namespace fullpcpos
                 pcpos.Amount = amount.ToString();
                 pcpos.GetResponse += ResponseReady;
                 pcpos.send_transaction();
-                // The loop ends only when ResponseReady sets one of the two flags.
+                // The loop ends when ResponseReady sets one of the two flags, or with an error after
+                // 60000 ms without a reply, the wait the other banks use.
+                DateTime deadline = DateTime.Now.AddMilliseconds(60000);
                 do
                 {
-
+                    if (DateTime.Now > deadline)
+                    {
+                        ErrorMsg = "خطا در اتصال به کارتخوان";
+                        IsError = true;
+                    }
                 } while (!(IsSuccess || IsError));
                 if (!IsSuccess)
                 {
@@ -116,7 +125,9 @@ namespace fullpcpos
                 }
 
 
-                data.Code = response.GetHashCode();
+                // A missing or non-numeric response code gives 0.
+                int.TryParse(responseCode, out int code);
+                data.Code = code;
                 // Each getter returns a labelled value; Replace strips the label, e.g. "SR = 123"
                 // becomes "123".
                 data.InvoiceNumber = pcpos.Response.GetTrxnSerial().Replace("SR = ", "");

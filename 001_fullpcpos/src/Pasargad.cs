@@ -7,7 +7,7 @@ namespace fullpcpos
     {
         public  string Sale(string ip, int port, long amount)
         {
-            PcPosClassLibrary.PCPOS pc;
+            PcPosClassLibrary.PCPOS pc = null;
             ResponseModel data = new ResponseModel();
             try
             {
@@ -36,6 +36,7 @@ namespace fullpcpos
             {
                 data.Success = false;
                 data.Message = "خطا در اتصال به کارتخوان";
+                pc?.Close();
                 // The caller gets the exception instead of a JSON record.
                 throw;
             }

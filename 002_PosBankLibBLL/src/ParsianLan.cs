@@ -7,12 +7,12 @@ namespace PosBankLib.BLL
 {
     public partial class ParsianLan : UserControl
     {
-        static public bool IsError { get; set; }
-        static public string ErrorMsg { get; set; }
+        public bool IsError { get; set; }
+        public string ErrorMsg { get; set; }
 
-        static public string SuccessMsg { get; set; }
+        public string SuccessMsg { get; set; }
         PosBankLib.Class.Response response = new PosBankLib.Class.Response();
-        static public bool IsSuccess { get; set; }
+        public bool IsSuccess { get; set; }
         private Intek.PcPosLibrary.PCPOS pcpos;
 
         public ParsianLan()
@@ -21,9 +21,9 @@ namespace PosBankLib.BLL
         }
 
         /// <summary>
-        /// Sends the amount to the terminal over TCP and blocks until ResponseReady reports back.
-        /// Returns true only for response code "00". Error receives the success text, the error
-        /// text, or the exception message.
+        /// Sends the amount to the terminal over TCP and blocks until ResponseReady reports back or
+        /// TimeOut passes. Returns true only for response code "00". Error receives the success text,
+        /// the error text, or the exception message.
         /// </summary>
         public bool PayPrice(long PayPrice, int TimeOut, string AdditionalText, string PosIp, string TerminalID, int Port, ref string Error)
         {
@@ -48,11 +48,16 @@ namespace PosBankLib.BLL
                 // the transaction is sent.
                 pcpos.GetResponse += new Intek.PcPosLibrary.PCPOS.ResponseEventHandler(ResponseReady);
                 pcpos.send_transaction();
-                // The flags are static, so every instance of this control shares them while
-                // waiting here.
+                // The wait ends with an error once TimeOut seconds (30 when it is 0) pass without a
+                // reply.
+                DateTime deadline = DateTime.Now.AddSeconds(TimeOut == 0 ? 30 : TimeOut);
                 while (!IsSuccess && !IsError)
                 {
-
+                    if (DateTime.Now > deadline)
+                    {
+                        ErrorMsg = Resources.errTerminalID;
+                        IsError = true;
+                    }
                 }
 
                 string result = string.Empty;
@@ -116,13 +121,14 @@ namespace PosBankLib.BLL
         }
 
         /// <summary>
-        /// An unlisted numeric code gives errPos. A non-numeric code such as "A1" makes Int16.Parse
-        /// throw.
+        /// An unlisted or non-numeric code, such as "A1", gives errPos.
         /// </summary>
         private static string GetResponseMessage(string respCode)
         {
             string Result = string.Empty;
-            switch (Int16.Parse(respCode))
+            short code;
+            Int16.TryParse(respCode, out code);
+            switch (code)
             {
                 case 12:
                     Result = Resources.errIntekResp12;

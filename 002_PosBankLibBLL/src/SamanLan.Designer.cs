@@ -10,6 +10,8 @@ namespace PosBankLib.BLL
             {
                 components.Dispose();
             }
+            if (disposing)
+                terminalSaman.Dispose();
             base.Dispose(disposing);
         }
 

@@ -8,13 +8,10 @@ namespace PosBankLib.BLL
 {
     public partial class SamanLan : UserControl
     {
-        /// <summary>
-        /// These members are static, so all instances share one result.
-        /// </summary>
-        static public bool IsError { get; set; }
-        static public string ErrorMsg { get; set; }
+        public bool IsError { get; set; }
+        public string ErrorMsg { get; set; }
 
-        static public string SuccessMsg { get; set; }
+        public string SuccessMsg { get; set; }
         SSP1126.PcPos.Infrastructure.TransactionType _tracsactionType;
         PcPosFactory terminalSaman = new PcPosFactory();
        
@@ -42,8 +39,7 @@ namespace PosBankLib.BLL
 
         /// <summary>
         /// Returns true only for response code "00". Error receives SuccessMsg, ErrorMsg or the
-        /// exception message. terminalSaman is disposed on both the normal path and the exception
-        /// path.
+        /// exception message. terminalSaman serves each payment and is disposed with the control.
         /// </summary>
         public bool PayPrice(long PayPrice, int TimeOut, string AdditionalText, string PosIp, string TerminalID, ref string Error)
         {
@@ -123,13 +119,11 @@ namespace PosBankLib.BLL
                     Error = ErrorMsg;
                 else if (Result)
                     Error = SuccessMsg;
-                terminalSaman.Dispose();
 
                 return Result;
             }
             catch (Exception ex)
             {
-                terminalSaman.Dispose();
                 Error = ex.Message;
                 return false;
             }

@@ -31,6 +31,7 @@ namespace SSP1126.PcPos.BaseClasses
 
         string ip;
         int timeOut;
+        bool disposed;
 
         public event Action<PosResult> CardSwiped;
         public event Action<PosResult> PosResultReceived;
@@ -46,10 +47,15 @@ namespace SSP1126.PcPos.BaseClasses
             this.timeOut = timeOut;
         }
 
-        /// <summary>Sends amount with additionalData as the receipt text and returns the result.</summary>
+        /// <summary>
+        /// Sends amount with additionalData as the receipt text and returns the result. After Dispose
+        /// it throws.
+        /// </summary>
         public PosResult PcStarterPurchase(string amount, string totalAmount, string additionalData, string payerId, string billId,
             string[] accounts, string[] shares, int installments, string extraData, long orderId)
         {
+            if (disposed)
+                throw new ObjectDisposedException(nameof(PcPosFactory));
             var reply = TerminalLink.Sale(ip, Port, amount, additionalData, timeOut * 1000);
             var result = new PosResult
             {
@@ -72,7 +78,7 @@ namespace SSP1126.PcPos.BaseClasses
 
         public void Dispose()
         {
-            ip = null;
+            disposed = true;
         }
     }
 }
