@@ -49,7 +49,6 @@ namespace PosBankLib.BLL
                 bool Result = false;
                 IsError = false;
                 string TermID = "";
-                PosResult posResult = new PosResult();
                 // A timeout of 0 is replaced with 30 before it is passed to Initialization.
                 if (TimeOut == 0) TimeOut = 30;
                
@@ -64,7 +63,7 @@ namespace PosBankLib.BLL
 
                 // The amount is passed as a string in two places. Null additional text sends an
                 // empty string instead of the XML block.
-                posResult = terminalSaman.PcStarterPurchase(PayPrice.ToString(), PayPrice.ToString()
+                PosResult posResult = terminalSaman.PcStarterPurchase(PayPrice.ToString(), PayPrice.ToString()
                              , ((AdditionalText != null) ? AdditionalData(AdditionalText) : string.Empty), "", "", null, null, 0, null, -1L);
 
                 // A null result is reported with the errTerminalID text.

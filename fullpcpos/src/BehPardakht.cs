@@ -19,9 +19,8 @@ namespace fullpcpos
                 // 2 * 30000 = 60000, matching the other banks' waits.
                 cc.POSPC_TCPCOMMU_SocketRecTimeout = 2 * 30000;
                 POS_PC_v3.Transaction debits = new POS_PC_v3.Transaction(cc);
-                POS_PC_v3.Result result = new POS_PC_v3.Result();
                 // The amount goes as a plain decimal string, e.g. 150000 becomes "150000".
-                result = debits.Debits_Goods_And_Service("0", "", "", amount.ToString(), "", "", "");
+                POS_PC_v3.Result result = debits.Debits_Goods_And_Service("0", "", "", amount.ToString(), "", "", "");
                 if (result != null)
                 {
                     // This library reports success as 100, not 0 as in the other banks.

@@ -12,9 +12,8 @@ namespace fullpcpos
             try
             {
                 pc = new PcPosClassLibrary.PCPOS(port, ip);
-                PcPosClassLibrary.RecievedData recData = new PcPosClassLibrary.RecievedData();
                 // The amount is passed as a long, not as a string.
-                recData = pc.SyncSale(amount);
+                PcPosClassLibrary.RecievedData recData = pc.SyncSale(amount);
                 if (recData != null)
                 {
                         // Only ErrorCode 0 sets Success; ErrorCode and ErrorMessage are copied

@@ -46,8 +46,7 @@ namespace fullpcpos
                 // other two.
                 pcpos.RetryTimeOut = new int[] { 5000, 5000, 5000 };
                 pcpos.ResponseTimeOut = new int[] { 60000, 5000, 5000 };
-                PosResult result = new PosResult();
-                result = pcpos.SyncSaleTransaction();
+                PosResult result = pcpos.SyncSaleTransaction();
                 if (result != null)
                 {
                     // CheckResponse also sets IsSuccess, ErrorMsg and SuccessMsg, which the branch
