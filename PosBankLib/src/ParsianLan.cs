@@ -60,7 +60,6 @@ namespace PosBankLib.BLL
                     }
                 }
 
-                string result = string.Empty;
                 bool Result = false;
                 if (IsError == true)
                 {
@@ -72,7 +71,7 @@ namespace PosBankLib.BLL
                     // Successful
                     Error = SuccessMsg;
                 }
-                Result = IsError ? false : true;
+                Result = !IsError;
                 return Result;
             }
             catch (Exception ex)

@@ -97,8 +97,6 @@ namespace fullpcpos
 
             bool isTransactionOk = RespCode == "4" && e.ResponseCode == "00";
 
-            bool isTransactionOkError = !isTransactionOk;
-
             if (!isTransactionOk)
             {
                 string ErrorMsgText = e.PcPosStatus.ToString();
@@ -121,7 +119,7 @@ namespace fullpcpos
             }
 
             IsSuccess = isTransactionOk;
-            IsError = isTransactionOkError;
+            IsError = !isTransactionOk;
             return isTransactionOk;
         }
 

@@ -25,7 +25,7 @@ namespace fullpcpos
            
             PosConfig pos = new PosConfig();
             // Of the connection details, only the ip reaches the library.
-            if (pos.SendToPos(this._bank, this._protocol, amount,5000, "", ip.ToString(), "", "", "", "", ref retString))
+            if (pos.SendToPos(this._bank, this._protocol, amount,5000, "", ip, "", "", "", "", ref retString))
             {
                 response.Success = true;
                 response.Message = "پرداخت موفق آمیز کارتخوان";
