@@ -13,7 +13,6 @@ namespace PosBankLib.BLL
         public string SuccessMsg { get; set; }
         PosBankLib.Class.Response response = new PosBankLib.Class.Response();
         public bool IsSuccess { get; set; }
-        private Intek.PcPosLibrary.PCPOS pcpos;
 
         public ParsianLan()
         {

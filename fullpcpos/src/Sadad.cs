@@ -3,7 +3,6 @@ using System;
 
 namespace fullpcpos
 {
-    using System;
     using System.Web.Script.Serialization;
 
     class Sadad

@@ -10,7 +10,6 @@ namespace fullpcpos
     {
         private BankType _bank;
         private MediaType _protocol;
-        private string result;
         /// <summary>
         /// Only Success and Message are ever set, so Code serializes as 0 and the other fields as
         /// null.
