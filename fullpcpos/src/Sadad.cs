@@ -85,36 +85,36 @@ namespace fullpcpos
         /// <summary>
         /// Success needs both status code "4" and response code "00".
         /// </summary>
-        private static bool CheckResponse(PosResult e)
+        private static bool CheckResponse(PosResult result)
         {
-            string RespCode = e.PcPosStatusCode.ToString();
-            if (!string.IsNullOrEmpty(RespCode))
+            string StatusCode = result.PcPosStatusCode.ToString();
+            if (!string.IsNullOrEmpty(StatusCode))
             {
                 // NUL characters are removed before the comparison.
-                RespCode = RemoveNoise(RespCode);
+                StatusCode = RemoveNoise(StatusCode);
             }
 
-            bool isTransactionOk = RespCode == "4" && e.ResponseCode == "00";
+            bool isTransactionOk = StatusCode == "4" && result.ResponseCode == "00";
 
             if (!isTransactionOk)
             {
-                string ErrorMsgText = e.PcPosStatus.ToString();
+                string ErrorMsgText = result.PcPosStatus.ToString();
                 SuccessMsg = string.Empty;
                 // A non-empty OptionalField takes the place of the status name in the error text.
-                if (!string.IsNullOrEmpty(e.OptionalField))
+                if (!string.IsNullOrEmpty(result.OptionalField))
                 {
-                    ErrorMsgText = e.OptionalField;
+                    ErrorMsgText = result.OptionalField;
                 }
                 ErrorMsgText = RemoveNoise(ErrorMsgText);
 
                 // The error text, then a newline, then the status code.
-                ErrorMsg = ErrorMsgText + Environment.NewLine + RespCode;
+                ErrorMsg = ErrorMsgText + Environment.NewLine + StatusCode;
             }
             else
             {
                 ErrorMsg = string.Empty;
                 // For example, Rrn "123456" and TransactionNo "789" give "123456-789".
-                SuccessMsg = RemoveNoise(e.Rrn) + "-" + RemoveNoise(e.TransactionNo);
+                SuccessMsg = RemoveNoise(result.Rrn) + "-" + RemoveNoise(result.TransactionNo);
             }
 
             IsSuccess = isTransactionOk;
